@@ -172,7 +172,7 @@ namespace RhuControleUsuarios
                 string pass = aRetorno[3];
 
                 //Leitura do arquivo de configuração
-                bancoDados = LeituraArquivoIni.RetornaDadosPorSecaoChave("Base Dados", "BancoDados", arquivoIni);
+                bancoDados = RetornaDadosPorSecaoChave("Base Dados", "BancoDados", arquivoIni);
 
                 ListaGlobal.Conexao = new Conexao();
                 // tipoBanco is stored upper-cased, so later comparisons against "ORACLE" and
@@ -181,7 +181,7 @@ namespace RhuControleUsuarios
 
                 if (bancoDados.ToUpper() == "MYSQL")
                 {
-                    String porta = LeituraArquivoIni.RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
+                    String porta = RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
                     if (!string.IsNullOrEmpty(porta))
                     {
                         // MySQL gets a Port clause only when the INI gives one; otherwise the
@@ -192,7 +192,7 @@ namespace RhuControleUsuarios
                 }
                 if (bancoDados.ToUpper() == "SQLSERVER")
                 {
-                    String porta = LeituraArquivoIni.RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
+                    String porta = RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
                     if (string.IsNullOrEmpty(porta))
                     {
                         // SQL Server defaults to port 1433 and Oracle to 1521 when the INI leaves
@@ -240,8 +240,8 @@ namespace RhuControleUsuarios
 
                 if (bancoDados.ToUpper() == "ORACLE")
                 {
-                    String porta = LeituraArquivoIni.RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
-                    String server_name = LeituraArquivoIni.RetornaDadosPorSecaoChave("Base Dados", "ServerName", arquivoIni);
+                    String porta = RetornaDadosPorSecaoChave("Base Dados", "Porta", arquivoIni);
+                    String server_name = RetornaDadosPorSecaoChave("Base Dados", "ServerName", arquivoIni);
                     if (string.IsNullOrEmpty(porta))
                     {
                         porta = "1521";

@@ -1,0 +1,6 @@
+namespace BMAConnectorErp.Repositorio.NHibernate.Repositorio
+{
+    public class APO217BiometriaRepositorio
+    {
+    }
+}
