@@ -309,6 +309,7 @@ namespace RhuControleUsuarios
                         }
                         oRead.Close();
                     }
+                    conexao.Close();
                 }
                 else if (ListaGlobal.Conexao.tipoBanco == "SQLSERVER")
                 {
@@ -357,11 +358,19 @@ namespace RhuControleUsuarios
             {
 
                 MessageBox.Show("Não foi possível realizar a conexão com o banco, favor verificar o arquivo INI !");
-                MessageBox.Show(ListaGlobal.Conexao.stringConexao);
-                Application.Exit();
+                // The connection string is shown with its password masked.
+                MessageBox.Show(System.Text.RegularExpressions.Regex.Replace(ListaGlobal.Conexao.stringConexao ?? "", "(Password=)[^;]*", "$1****", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
 
-                InicializacaoTeste();
-                Application.Exit();
+                // The test routine connects through the Oracle client, so it runs only for ORACLE.
+                if (ListaGlobal.Conexao.tipoBanco == "ORACLE")
+                {
+                    InicializacaoTeste();
+                }
+                // Application.Exit has no effect before Application.Run starts, so the program exits
+                // once the form is shown, without the tray balloon or the users window.
+                Load -= Form1_Load;
+                Shown -= Form1_Shown;
+                Shown += delegate { notifyIcon1.Dispose(); Application.Exit(); };
             }
         }
 
@@ -394,6 +403,7 @@ namespace RhuControleUsuarios
                     }
                     oRead.Close();
                 }
+                conexao.Close();
                 MessageBox.Show(ret);
                 MessageBox.Show(ret2);
                 MessageBox.Show(ret3);

@@ -38,7 +38,7 @@ namespace RhuControleUsuarios.Tests
         {
             Form1.GravaDadosPorSecaoChave("Base Dados", "BancoDados", "mysql", ini);
 
-            Assert.Equal(0, MensagensAo(() => new Form1(ini), "OK"));
+            Assert.Empty(MensagensAo(() => new Form1(ini), "OK"));
             Assert.Equal("MYSQL", ListaGlobal.Conexao.tipoBanco);
             Assert.Equal("database=norvale;Server=127.0.0.1;User Id=norvale;Password=norvale;Port=3306", ListaGlobal.Conexao.stringConexao);
         }
@@ -49,7 +49,7 @@ namespace RhuControleUsuarios.Tests
             Form1.GravaDadosPorSecaoChave("Base Dados", "BancoDados", "SQLSERVER", ini);
             Form1.GravaDadosPorSecaoChave("Base Dados", "Porta", "", ini);
 
-            Assert.Equal(0, MensagensAo(() => new Form1(ini), "OK"));
+            Assert.Empty(MensagensAo(() => new Form1(ini), "OK"));
             Assert.Equal("Data Source=127.0.0.1,1433;initial Catalog=norvale;User ID=norvale;Password=norvale;", ListaGlobal.Conexao.stringConexao);
             Assert.Equal("77", FOL301Servico.RetornaTodos(true).Single(u => u.USU_NOME_USU == Usuario).USU_COD_GAB);
             Assert.Contains(Usuario, Linhas(new FrmUsuarios(ini, true)));
@@ -58,11 +58,14 @@ namespace RhuControleUsuarios.Tests
         }
 
         [Fact]
-        public void Inicio_com_senha_errada_avisa_que_nao_conectou()
+        public void Inicio_com_senha_errada_avisa_sem_mostrar_a_senha_e_encerra()
         {
             Form1.GravaDadosPorSecaoChave("Base Dados", "Login", "norvale errada", ini);
 
-            Assert.NotEqual(0, MensagensAo(() => new Form1(ini), "OK"));
+            // Run returns only if the program ends after the warning.
+            List<string> mensagens = MensagensAo(() => Application.Run(new Form1(ini)), "OK");
+            Assert.Contains("Não foi possível realizar a conexão com o banco, favor verificar o arquivo INI !", mensagens);
+            Assert.Contains("database=norvale;Server=127.0.0.1;User Id=norvale;Password=****;Port=3306", mensagens);
         }
 
         [Fact]
@@ -117,17 +120,17 @@ namespace RhuControleUsuarios.Tests
             }
         }
 
-        /// <summary>Runs acao, pressing the button botao on each MessageBox it opens; returns how many opened.</summary>
-        private static int MensagensAo(Action acao, string botao)
+        /// <summary>Runs acao, pressing the button botao on each MessageBox it opens; returns their texts.</summary>
+        private static List<string> MensagensAo(Action acao, string botao)
         {
-            int mensagens = 0;
+            List<string> mensagens = new List<string>();
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form aberto in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        mensagens++;
+                        mensagens.Add(Campo<string>(aberto, "msgbox_text"));
                         Botao(aberto, botao).PerformClick();
                     }
                 };
