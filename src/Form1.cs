@@ -86,21 +86,10 @@ namespace RhuControleUsuarios
         /// <returns>Texto vazio</returns>
         public static string GravaDadosPorSecaoChave(string strSection, string strKeyName, string val, string strFileName)
         {
-            int achou = 0;
-            int bufferSize = 2048;
-            StringBuilder temp = new StringBuilder(bufferSize);
-
             // The return value of the write call is not checked, so this method always returns an
             // empty string.
             WritePrivateProfileString(strSection, strKeyName, val, strFileName);
-            if (achou == 0)
-            {
-                return "";
-            }
-            else
-            {
-                return temp.ToString();
-            }
+            return "";
         }
 
 
@@ -120,7 +109,6 @@ namespace RhuControleUsuarios
 
             try
             {
-                string filename = path;
                 char[] MyChar = { ' ', '.', ':', '\t' };
                 server = RetornaDadosPorSecaoChave("Base Dados", "NumeroIPHost", path);
                 db = RetornaDadosPorSecaoChave("Base Dados", "DataBaseName", path);
@@ -221,7 +209,7 @@ namespace RhuControleUsuarios
                             {
                                 BMAConnectorErp.Dominio.AcessoDireto.Conexao.SQLServer.EstabelecerConexao(server, db, user, pass);
                                 odbc = false;
-                                var provaConexaoFOL301SemODBC = BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301Servico.RetornaTodos(odbc);
+                                BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301Servico.RetornaTodos(odbc);
                             }
                         }
                         catch
@@ -351,8 +339,6 @@ namespace RhuControleUsuarios
                         Application.Exit();
                     }
                 }
-
-                int casa = list.Count;
             }
             catch
             {
@@ -539,7 +525,7 @@ namespace RhuControleUsuarios
                 
                 // An explicit first argument always wins and is passed through without an
                 // existence check.
-                Application.Run(new Form1(args[0].ToString()));
+                Application.Run(new Form1(args[0]));
             }
 
         }
