@@ -109,13 +109,13 @@ namespace RhuControleUsuarios
 
             try
             {
-                char[] MyChar = { ' ', '.', ':', '\t' };
+                char[] separadores = { ' ', '.', ':', '\t' };
                 server = RetornaDadosPorSecaoChave("Base Dados", "NumeroIPHost", path);
                 db = RetornaDadosPorSecaoChave("Base Dados", "DataBaseName", path);
                 // The Login value holds user and password in one string, split on space, dot,
                 // colon or tab; with no separator, index 1 throws and control passes to the fixed
                 // fallback file below.
-                String[] usuarioLogin = RetornaDadosPorSecaoChave("Base Dados", "Login", path).Split(MyChar);
+                String[] usuarioLogin = RetornaDadosPorSecaoChave("Base Dados", "Login", path).Split(separadores);
                 user = usuarioLogin[0];
                 pass = usuarioLogin[1];
             }
@@ -125,10 +125,10 @@ namespace RhuControleUsuarios
                 try
                 {
                     string filename = "C:\\Norvale\\PRG\\SDM.INI";
-                    char[] MyChar = { ' ', '.', ':', '\t' };
+                    char[] separadores = { ' ', '.', ':', '\t' };
                     server = RetornaDadosPorSecaoChave("Base Dados", "NumeroIPHost", filename);
                     db = RetornaDadosPorSecaoChave("Base Dados", "DataBaseName", filename);
-                    String[] usuarioLogin = RetornaDadosPorSecaoChave("Base Dados", "Login", filename).Split(MyChar);
+                    String[] usuarioLogin = RetornaDadosPorSecaoChave("Base Dados", "Login", filename).Split(separadores);
                     user = usuarioLogin[0];
                     pass = usuarioLogin[1];
                 }
@@ -148,12 +148,12 @@ namespace RhuControleUsuarios
         {
             try
             {
-                char[] MyChar = { '/' };
+                char[] separadores = { '/' };
                 string str = RetornaDadosConexaoCtr(arquivoIni);
 
                 // Expects exactly the four parts built by RetornaDadosConexaoCtr, in the order
                 // server, db, user, pass.
-                String[] aRetorno = str.Split(MyChar);
+                String[] aRetorno = str.Split(separadores);
                 string server = aRetorno[0];
                 string db = aRetorno[1];
                 string user = aRetorno[2];
@@ -301,24 +301,24 @@ namespace RhuControleUsuarios
                 }
                 else if (ListaGlobal.Conexao.tipoBanco == "SQLSERVER")
                 {
-                    var provaConexaoFOL301 = BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301Servico.RetornaTodos(odbc);
+                    var registrosFOL301 = BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301Servico.RetornaTodos(odbc);
                     IList<FOL301Usuario> listOdbc = new List<FOL301Usuario>();
-                    foreach (BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301 teste in provaConexaoFOL301)
+                    foreach (BMAConnectorErp.Dominio.AcessoDireto.Metodos.FOL301 registro in registrosFOL301)
                     {
                         FOL301Usuario retorno = new FOL301Usuario();
-                        retorno.USU_NOME_USU = teste.USU_NOME_USU;
+                        retorno.USU_NOME_USU = registro.USU_NOME_USU;
 
                         try
                         {
                             // A non-numeric code from the SQL Server read becomes 0 instead of
                             // aborting the whole load.
-                            retorno.USU_COD_GAB = int.Parse(teste.USU_COD_GAB);
+                            retorno.USU_COD_GAB = int.Parse(registro.USU_COD_GAB);
                         }
                         catch
                         {
                             retorno.USU_COD_GAB = 0;
                         }
-                        retorno.USU_USUARIO_LOGADO = teste.USU_USUARIO_LOGADO;
+                        retorno.USU_USUARIO_LOGADO = registro.USU_USUARIO_LOGADO;
                         listOdbc.Add(retorno);
                     }
                     list = listOdbc;
