@@ -352,8 +352,9 @@ namespace RhuControleUsuarios
                 {
                     InicializacaoTeste();
                 }
-                // Application.Exit has no effect before Application.Run starts, so the program exits
-                // once the form is shown, without the tray balloon or the users window.
+                // Application.Exit before Application.Run does not end the program (under Mono it ends
+                // a later message loop instead), so the program exits once the form is shown, without
+                // the tray balloon or the users window.
                 Load -= Form1_Load;
                 Shown -= Form1_Shown;
                 Shown += delegate { notifyIcon1.Dispose(); Application.Exit(); };
